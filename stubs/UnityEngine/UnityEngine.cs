@@ -105,7 +105,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => a + -b;
         public static Vector3 operator -(Vector3 a) => a * -1;
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
