@@ -1,5 +1,4 @@
-// The example host: it does the engine's part for the game's scripts. It builds each scene from the
-// game's classes, calls their Start, runs frames, and passes typed clicks and button presses to them.
+// The example host: it does the engine's part, loading scenes, running frames and passing typed input.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -7,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    public static string scene;
+    static string scene;
 
     public static void Main()
     {

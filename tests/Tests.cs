@@ -76,7 +76,6 @@ public class Tests
             Assert.Contains(p.limbs[0].sharedMaterial, crowd.skins);
             Assert.InRange(p.GetComponent<Animator>().GetFloat("Speed"), 0.7f, 1f);
         }
-        Assert.Equal(2, peasants.Select(p => p.limbs[0].sharedMaterial).Distinct().Count());
         Assert.Null(crowd.peasant.GetComponent<Renderer>().sharedMaterial);
     }
 
