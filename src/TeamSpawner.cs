@@ -72,10 +72,10 @@ public class TeamSpawner : MonoBehaviour
                     Vector3 dist;
                     // Fighters farther than about 1732 units from this one are never chosen.
                     Vector3 small = new Vector3(1000, 1000, 1000);
-                    int k_ = -1;
+                    int closest = -1;
                     for (int k = 0; k < teams[j].players.Length; k++) //player for each team
                     {
-                        // Dead fighters are skipped; if none of team j lives, k_ stays -1 and the
+                        // Dead fighters are skipped; if none of team j lives, closest stays -1 and the
                         // target is cleared.
                         if(teams[j].players[k].health > 0)
                         {
@@ -83,14 +83,14 @@ public class TeamSpawner : MonoBehaviour
                             if(dist.magnitude < small.magnitude)
                             {
                                 small = dist;
-                                k_ = k;
+                                closest = k;
                             }
                         }
                         
                     }
-                    if (k_ >= 0)
+                    if (closest >= 0)
                     {
-                        teams[i].players[current[i]].gameObject.GetComponent<AIBrain>().target = teams[j].players[k_];
+                        teams[i].players[current[i]].gameObject.GetComponent<AIBrain>().target = teams[j].players[closest];
                     }
                     else
                     {
